@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// One pending score upload whose managed callback runs once, when the upload result arrives.
+	/// </summary>
+	internal class LeaderboardScoreUploadedCallResult : IDisposable
+	{
+		private unsafe delegate void D_Func(LeaderboardScoreUploaded_t* p0);
+
+		/// <summary>
+		/// Keeps pending uploads reachable until they complete; set to null when the last one is
+		/// removed.
+		/// </summary>
+		private static List<LeaderboardScoreUploadedCallResult> sInstances;
+
+		private D_Func mFuncCallback;
+
+		private Action<LeaderboardScoreUploaded> mCallback;
+
+		private unsafe el* mNativeCallback;
+
+		/// <summary>
+		/// Delivers the result first, then removes this instance so it is never called twice.
+		/// </summary>
+		private unsafe void Func(LeaderboardScoreUploaded_t* iParam)
+		{
+			LeaderboardScoreUploaded obj = new LeaderboardScoreUploaded(iParam);
+			mCallback(obj);
+			sInstances.Remove(this);
+			if (sInstances.Count == 0)
+			{
+				sInstances = null;
+			}
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			el* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aok(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		/// <summary>
+		/// Releases the native callback object if present and clears the pointer, so a repeat call
+		/// does nothing.
+		/// </summary>
+		private unsafe void ReleaseOnDispose()
+		{
+			el* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aok(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// One pending leaderboard score download whose managed callback runs once, when the result
+	/// arrives.
+	/// </summary>
+	internal class LeaderboardScoresDownloadedCallResult : IDisposable
+	{
+		private unsafe delegate void D_Func(LeaderboardScoresDownloaded_t* p0);
+
+		/// <summary>
+		/// Keeps pending downloads reachable until their result comes back; set to null once none
+		/// remain.
+		/// </summary>
+		private static List<LeaderboardScoresDownloadedCallResult> sInstances;
+
+		private D_Func mFuncCallback;
+
+		private Action<LeaderboardScoresDownloaded> mCallback;
+
+		private unsafe ek* mNativeCallback;
+
+		/// <summary>
+		/// Wraps the native result, hands it to the callback, then drops this instance from the
+		/// pending list.
+		/// </summary>
+		private unsafe void Func(LeaderboardScoresDownloaded_t* iParam)
+		{
+			LeaderboardScoresDownloaded obj = new LeaderboardScoresDownloaded(iParam);
+			mCallback(obj);
+			sInstances.Remove(this);
+			if (sInstances.Count == 0)
+			{
+				sInstances = null;
+			}
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			ek* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoj(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		/// <summary>
+		/// Releases the native callback object if there is one and clears the pointer, so a second
+		/// call does nothing.
+		/// </summary>
+		private unsafe void ReleaseOnDispose()
+		{
+			ek* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoj(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

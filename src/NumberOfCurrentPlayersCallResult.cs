@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// One pending current-player-count request whose managed callback runs once, when the result
+	/// arrives.
+	/// </summary>
+	internal class NumberOfCurrentPlayersCallResult : IDisposable
+	{
+		private unsafe delegate void D_Func(NumberOfCurrentPlayers_t* p0);
+
+		/// <summary>
+		/// Keeps pending count requests reachable until answered; set to null once the list
+		/// empties.
+		/// </summary>
+		private static List<NumberOfCurrentPlayersCallResult> sInstances;
+
+		private D_Func mFuncCallback;
+
+		private Action<NumberOfCurrentPlayers> mCallback;
+
+		private unsafe em* mNativeCallback;
+
+		/// <summary>
+		/// Delivers the count, then removes this instance from the pending list.
+		/// </summary>
+		private unsafe void Func(NumberOfCurrentPlayers_t* iParam)
+		{
+			NumberOfCurrentPlayers obj = new NumberOfCurrentPlayers(iParam);
+			mCallback(obj);
+			sInstances.Remove(this);
+			if (sInstances.Count == 0)
+			{
+				sInstances = null;
+			}
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			em* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aol(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		/// <summary>
+		/// Releases the native callback object if present and clears the pointer, so a second
+		/// release does nothing.
+		/// </summary>
+		private unsafe void ReleaseOnDispose()
+		{
+			em* ptr = mNativeCallback;
+			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aol(ptr, 1u)));
+			mNativeCallback = null;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

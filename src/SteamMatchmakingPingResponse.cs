@@ -1,0 +1,67 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// Base for game code that receives the result of a ping query to one server.
+	/// </summary>
+	public abstract class SteamMatchmakingPingResponse : IDisposable
+	{
+		internal unsafe MatchmakingPingResponse* mBase;
+
+		private DPingResponded mResponded;
+
+		private DPingFailed mFailedToRespond;
+
+		/// <summary>
+		/// Wraps the native server item in a managed object before it reaches the handler.
+		/// </summary>
+		private unsafe void iServerResponded(gameserveritem_t* server)
+		{
+			ServerResponded(GameServerItem.GetInstance(server));
+		}
+
+		private void iServerFailedToRespond()
+		{
+			ServerFailedToRespond();
+		}
+
+		public abstract void ServerResponded(GameServerItem server);
+		public abstract void ServerFailedToRespond();
+
+		/// <summary>
+		/// Both release paths delete the native response object.
+		/// </summary>
+		private unsafe void ReleaseOnDispose()
+		{
+			Module1.delete((void*)mBase);
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			Module1.delete((void*)mBase);
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		/// <summary>
+		/// Finalization is suppressed so the native object is deleted only once.
+		/// </summary>
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// Base for game code that receives the rule list of one server query; subclasses override the
+	/// three abstract handlers.
+	/// </summary>
+	public abstract class SteamMatchmakingRulesResponse : IDisposable
+	{
+		internal unsafe MatchmakingRulesResponse* mBase;
+
+		private DRulesResponded mResponded;
+
+		private DRulesComplete mFailedToRespond;
+
+		private DRulesComplete mComplete;
+
+		/// <summary>
+		/// Copies both native strings to managed ones before the handler runs, so the handler may
+		/// keep them after the native buffers go away.
+		/// </summary>
+		private unsafe void iRulesResponded(sbyte* pchRule, sbyte* pchValue)
+		{
+			string text = null;
+			string text2 = null;
+			IntPtr ptr = new IntPtr((void*)pchRule);
+			text = Marshal.PtrToStringAnsi(ptr);
+			IntPtr ptr2 = new IntPtr((void*)pchValue);
+			text2 = Marshal.PtrToStringAnsi(ptr2);
+			RulesResponded(text, text2);
+		}
+
+		private void iRulesFailedToRespond()
+		{
+			RulesFailedToRespond();
+		}
+
+		private void iRulesRefreshComplete()
+		{
+			RulesRefreshComplete();
+		}
+
+		public abstract void RulesResponded(string pchRule, string pchValue);
+		public abstract void RulesFailedToRespond();
+		public abstract void RulesRefreshComplete();
+
+		/// <summary>
+		/// Disposing and finalizing both delete the native response object, so the pointer must not
+		/// be used after either.
+		/// </summary>
+		private unsafe void ReleaseOnDispose()
+		{
+			Module1.delete((void*)mBase);
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			Module1.delete((void*)mBase);
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		/// <summary>
+		/// Suppressing finalization keeps the native object from being deleted a second time.
+		/// </summary>
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace SteamWrapper
+{
+	public static partial class SteamUser
+	{
+		/// <summary>
+		/// Overload that sends an empty extra-info string.
+		/// </summary>
+		public static void TrackAppUsageEvent(GameID gameID, int eAppUsageEvent)
+		{
+			TrackAppUsageEvent(gameID, eAppUsageEvent, "");
+		}
+	}
+}
