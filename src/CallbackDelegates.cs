@@ -5,7 +5,7 @@ namespace SteamWrapper
 	/// and the pointer arguments are only valid during the call.
 	/// </summary>
 	internal unsafe delegate void DServerResponse(void* hRequest, int iServer);
-	internal unsafe delegate void DRefreshComplete(void* hRequest, EMatchMakingServerResponse response);
+	internal unsafe delegate void DRefreshComplete(void* hRequest, MatchMakingServerResponse response);
 	/// <summary>
 	/// Rule and value arrive as native ANSI strings that must be copied before the call returns.
 	/// </summary>

@@ -24,6 +24,25 @@ namespace SteamWrapper
 
 		private unsafe ej* mNativeCallback;
 
+		internal unsafe LeaderboardFindResultCallResult(ulong hAPICall, Action<LeaderboardFindResult> callback)
+		{
+			mCallback = callback;
+			mFuncCallback = new D_Func(Func);
+			mNativeCallback = (ej*)Marshal.AllocHGlobal(sizeof(ej));
+			mNativeCallback->hAPICall = hAPICall;
+			if (sInstances == null)
+			{
+				sInstances = new List<LeaderboardFindResultCallResult>();
+			}
+			sInstances.Add(this);
+			steam_api.RegisterCallResult(hAPICall, Marshal.GetFunctionPointerForDelegate(mFuncCallback));
+		}
+
+		~LeaderboardFindResultCallResult()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// The callback runs before removal, so an exception thrown by the callback leaves this
 		/// instance in the list.

@@ -23,6 +23,25 @@ namespace SteamWrapper
 
 		private unsafe el* mNativeCallback;
 
+		internal unsafe LeaderboardScoreUploadedCallResult(ulong hAPICall, Action<LeaderboardScoreUploaded> callback)
+		{
+			mCallback = callback;
+			mFuncCallback = new D_Func(Func);
+			mNativeCallback = (el*)Marshal.AllocHGlobal(sizeof(el));
+			mNativeCallback->hAPICall = hAPICall;
+			if (sInstances == null)
+			{
+				sInstances = new List<LeaderboardScoreUploadedCallResult>();
+			}
+			sInstances.Add(this);
+			steam_api.RegisterCallResult(hAPICall, Marshal.GetFunctionPointerForDelegate(mFuncCallback));
+		}
+
+		~LeaderboardScoreUploadedCallResult()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// Delivers the result first, then removes this instance so it is never called twice.
 		/// </summary>

@@ -24,6 +24,25 @@ namespace SteamWrapper
 
 		private unsafe ek* mNativeCallback;
 
+		internal unsafe LeaderboardScoresDownloadedCallResult(ulong hAPICall, Action<LeaderboardScoresDownloaded> callback)
+		{
+			mCallback = callback;
+			mFuncCallback = new D_Func(Func);
+			mNativeCallback = (ek*)Marshal.AllocHGlobal(sizeof(ek));
+			mNativeCallback->hAPICall = hAPICall;
+			if (sInstances == null)
+			{
+				sInstances = new List<LeaderboardScoresDownloadedCallResult>();
+			}
+			sInstances.Add(this);
+			steam_api.RegisterCallResult(hAPICall, Marshal.GetFunctionPointerForDelegate(mFuncCallback));
+		}
+
+		~LeaderboardScoresDownloadedCallResult()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// Wraps the native result, hands it to the callback, then drops this instance from the
 		/// pending list.

@@ -24,6 +24,25 @@ namespace SteamWrapper
 
 		private unsafe em* mNativeCallback;
 
+		internal unsafe NumberOfCurrentPlayersCallResult(ulong hAPICall, Action<NumberOfCurrentPlayers> callback)
+		{
+			mCallback = callback;
+			mFuncCallback = new D_Func(Func);
+			mNativeCallback = (em*)Marshal.AllocHGlobal(sizeof(em));
+			mNativeCallback->hAPICall = hAPICall;
+			if (sInstances == null)
+			{
+				sInstances = new List<NumberOfCurrentPlayersCallResult>();
+			}
+			sInstances.Add(this);
+			steam_api.RegisterCallResult(hAPICall, Marshal.GetFunctionPointerForDelegate(mFuncCallback));
+		}
+
+		~NumberOfCurrentPlayersCallResult()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// Delivers the count, then removes this instance from the pending list.
 		/// </summary>

@@ -14,6 +14,20 @@ namespace SteamWrapper
 
 		private DPingFailed mFailedToRespond;
 
+		protected unsafe SteamMatchmakingPingResponse()
+		{
+			mResponded = new DPingResponded(iServerResponded);
+			mFailedToRespond = new DPingFailed(iServerFailedToRespond);
+			mBase = (MatchmakingPingResponse*)Marshal.AllocHGlobal(sizeof(MatchmakingPingResponse));
+			mBase->mResponded = Marshal.GetFunctionPointerForDelegate(mResponded);
+			mBase->mFailedToRespond = Marshal.GetFunctionPointerForDelegate(mFailedToRespond);
+		}
+
+		~SteamMatchmakingPingResponse()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// Wraps the native server item in a managed object before it reaches the handler.
 		/// </summary>

@@ -17,6 +17,22 @@ namespace SteamWrapper
 
 		private DRulesComplete mComplete;
 
+		protected unsafe SteamMatchmakingRulesResponse()
+		{
+			mResponded = new DRulesResponded(iRulesResponded);
+			mFailedToRespond = new DRulesComplete(iRulesFailedToRespond);
+			mComplete = new DRulesComplete(iRulesRefreshComplete);
+			mBase = (MatchmakingRulesResponse*)Marshal.AllocHGlobal(sizeof(MatchmakingRulesResponse));
+			mBase->mResponded = Marshal.GetFunctionPointerForDelegate(mResponded);
+			mBase->mFailedToRespond = Marshal.GetFunctionPointerForDelegate(mFailedToRespond);
+			mBase->mComplete = Marshal.GetFunctionPointerForDelegate(mComplete);
+		}
+
+		~SteamMatchmakingRulesResponse()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// Copies both native strings to managed ones before the handler runs, so the handler may
 		/// keep them after the native buffers go away.

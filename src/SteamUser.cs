@@ -9,5 +9,10 @@ namespace SteamWrapper
 		{
 			TrackAppUsageEvent(gameID, eAppUsageEvent, "");
 		}
+
+		public static void TrackAppUsageEvent(GameID gameID, int eAppUsageEvent, string extraInfo)
+		{
+			steam_api.TrackAppUsageEvent(gameID.value, eAppUsageEvent, extraInfo);
+		}
 	}
 }

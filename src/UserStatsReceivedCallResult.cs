@@ -24,6 +24,25 @@ namespace SteamWrapper
 
 		private unsafe ei* mNativeCallback;
 
+		internal unsafe UserStatsReceivedCallResult(ulong hAPICall, Action<UserStatsReceived> callback)
+		{
+			mCallback = callback;
+			mFuncCallback = new D_Func(Func);
+			mNativeCallback = (ei*)Marshal.AllocHGlobal(sizeof(ei));
+			mNativeCallback->hAPICall = hAPICall;
+			if (sInstances == null)
+			{
+				sInstances = new List<UserStatsReceivedCallResult>();
+			}
+			sInstances.Add(this);
+			steam_api.RegisterCallResult(hAPICall, Marshal.GetFunctionPointerForDelegate(mFuncCallback));
+		}
+
+		~UserStatsReceivedCallResult()
+		{
+			Dispose(false);
+		}
+
 		/// <summary>
 		/// The instance removes itself from the pending list after the callback runs, so each
 		/// result is delivered once.

@@ -1,0 +1,83 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace SteamWrapper
+{
+	/// <summary>
+	/// Native call-result objects: each holds the API call handle its result is registered for.
+	/// </summary>
+	internal struct ei
+	{
+		internal ulong hAPICall;
+	}
+
+	internal struct ej
+	{
+		internal ulong hAPICall;
+	}
+
+	internal struct ek
+	{
+		internal ulong hAPICall;
+	}
+
+	internal struct el
+	{
+		internal ulong hAPICall;
+	}
+
+	internal struct em
+	{
+		internal ulong hAPICall;
+	}
+
+	/// <summary>
+	/// Native helpers. Each destructor unregisters the object's call result, frees the object
+	/// when bit 1 of the flags is set, and returns the pointer.
+	/// </summary>
+	internal static unsafe class Module1
+	{
+		internal static ei* aoh(ei* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(p->hAPICall);
+			if ((flags & 1) != 0) delete(p);
+			return p;
+		}
+
+		internal static ej* aoi(ej* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(p->hAPICall);
+			if ((flags & 1) != 0) delete(p);
+			return p;
+		}
+
+		internal static ek* aoj(ek* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(p->hAPICall);
+			if ((flags & 1) != 0) delete(p);
+			return p;
+		}
+
+		internal static el* aok(el* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(p->hAPICall);
+			if ((flags & 1) != 0) delete(p);
+			return p;
+		}
+
+		internal static em* aol(em* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(p->hAPICall);
+			if ((flags & 1) != 0) delete(p);
+			return p;
+		}
+
+		/// <summary>
+		/// Frees a native object allocated with Marshal.AllocHGlobal.
+		/// </summary>
+		internal static void delete(void* p)
+		{
+			Marshal.FreeHGlobal((IntPtr)p);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace SteamWrapper
+{
+	/// <summary>
+	/// Wraps the raw 64-bit user identifier.
+	/// </summary>
+	public struct SteamID
+	{
+		internal ulong value;
+	}
+}
