@@ -39,35 +39,32 @@ namespace SteamWrapper
 	{
 		internal static ei* aoh(ei* p, uint flags)
 		{
-			steam_api.UnregisterCallResult(p->hAPICall);
-			if ((flags & 1) != 0) delete(p);
-			return p;
+			return (ei*)Release(p->hAPICall, p, flags);
 		}
 
 		internal static ej* aoi(ej* p, uint flags)
 		{
-			steam_api.UnregisterCallResult(p->hAPICall);
-			if ((flags & 1) != 0) delete(p);
-			return p;
+			return (ej*)Release(p->hAPICall, p, flags);
 		}
 
 		internal static ek* aoj(ek* p, uint flags)
 		{
-			steam_api.UnregisterCallResult(p->hAPICall);
-			if ((flags & 1) != 0) delete(p);
-			return p;
+			return (ek*)Release(p->hAPICall, p, flags);
 		}
 
 		internal static el* aok(el* p, uint flags)
 		{
-			steam_api.UnregisterCallResult(p->hAPICall);
-			if ((flags & 1) != 0) delete(p);
-			return p;
+			return (el*)Release(p->hAPICall, p, flags);
 		}
 
 		internal static em* aol(em* p, uint flags)
 		{
-			steam_api.UnregisterCallResult(p->hAPICall);
+			return (em*)Release(p->hAPICall, p, flags);
+		}
+
+		private static void* Release(ulong hAPICall, void* p, uint flags)
+		{
+			steam_api.UnregisterCallResult(hAPICall);
 			if ((flags & 1) != 0) delete(p);
 			return p;
 		}
