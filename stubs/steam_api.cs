@@ -125,7 +125,7 @@ public static unsafe class steam_api
 	{
 		public ulong Handle;
 		public int SortMethod;
-		// user id and score, in upload order; ranks come from sorting them
+		// user id, score and details, in upload order; ranks come from sorting them
 		public List<(ulong User, int Score, int[] Details)> Rows = new List<(ulong, int, int[])>();
 	}
 

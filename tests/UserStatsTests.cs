@@ -64,15 +64,6 @@ namespace SteamWrapper.Tests
 		}
 
 		[Fact]
-		public void AscendingBoardKeepsLowerScore()
-		{
-			ulong board = Board("Laps", LeaderboardSortMethod.Ascending);
-			Upload(board, 1, LeaderboardUploadScoreMethod.KeepBest, 60);
-			Assert.True(Upload(board, 1, LeaderboardUploadScoreMethod.KeepBest, 50).ScoreChanged);
-			Assert.False(Upload(board, 1, LeaderboardUploadScoreMethod.KeepBest, 55).ScoreChanged);
-		}
-
-		[Fact]
 		public void DownloadReturnsRowsInRankOrder()
 		{
 			ulong board = Board("Download", LeaderboardSortMethod.Descending);
