@@ -140,8 +140,7 @@ public static unsafe class steam_api
 	private static readonly Dictionary<ulong, IntPtr> sCallResults = new Dictionary<ulong, IntPtr>();
 	private static List<Action> sPending = new List<Action>();
 	private static readonly Dictionary<string, Leaderboard> sLeaderboards = new Dictionary<string, Leaderboard>();
-	private static readonly Dictionary<ulong, LeaderboardEntry_t[]> sDownloads = new Dictionary<ulong, LeaderboardEntry_t[]>();
-	private static readonly Dictionary<ulong, int[][]> sDownloadDetails = new Dictionary<ulong, int[][]>();
+	private static readonly Dictionary<ulong, (LeaderboardEntry_t Entry, int[] Details)[]> sDownloads = new Dictionary<ulong, (LeaderboardEntry_t, int[])[]>();
 
 	public static void RegisterCallResult(ulong call, IntPtr func)
 	{
@@ -282,23 +281,20 @@ public static unsafe class steam_api
 		lock (sLock)
 		{
 			result.SteamLeaderboardEntries = ++sLastHandle;
-			sDownloads[result.SteamLeaderboardEntries] = rows.Select((r, i) => new LeaderboardEntry_t { SteamIDUser = r.User, GlobalRank = ranks[i], Score = r.Score, Details = r.Details.Length }).ToArray();
-			sDownloadDetails[result.SteamLeaderboardEntries] = rows.Select(r => r.Details).ToArray();
+			sDownloads[result.SteamLeaderboardEntries] = rows.Select((r, i) => (new LeaderboardEntry_t { SteamIDUser = r.User, GlobalRank = ranks[i], Score = r.Score, Details = r.Details.Length }, r.Details)).ToArray();
 		}
 		return Post(result);
 	}
 
 	public static bool GetDownloadedLeaderboardEntry(ulong entries, int index, LeaderboardEntry_t* entry, int* details, int detailsMax)
 	{
-		LeaderboardEntry_t[] rows;
-		int[][] rowDetails;
+		(LeaderboardEntry_t Entry, int[] Details)[] rows;
 		lock (sLock)
 		{
 			if (!sDownloads.TryGetValue(entries, out rows) || index < 0 || index >= rows.Length) return false;
-			rowDetails = sDownloadDetails[entries];
 		}
-		*entry = rows[index];
-		for (int i = 0; i < Math.Min(detailsMax, rowDetails[index].Length); i++) details[i] = rowDetails[index][i];
+		*entry = rows[index].Entry;
+		for (int i = 0; i < Math.Min(detailsMax, rows[index].Details.Length); i++) details[i] = rows[index].Details[i];
 		return true;
 	}
 
