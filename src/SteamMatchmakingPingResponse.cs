@@ -50,6 +50,7 @@ namespace SteamWrapper
 		private unsafe void ReleaseOnDispose()
 		{
 			Module1.delete((void*)mBase);
+			mBase = null;
 		}
 
 		private unsafe void ReleaseOnFinalize()

@@ -54,6 +54,7 @@ namespace SteamWrapper.Tests
 				Assert.Equal(0, known.Failed);
 				Assert.Empty(unknown.Responded);
 				Assert.Equal(1, unknown.Failed);
+				known.Dispose();
 			}
 		}
 
@@ -68,6 +69,7 @@ namespace SteamWrapper.Tests
 				SteamAPI.RunCallbacks();
 				Assert.Equal(new[] { "mode=ctf", "timelimit=20", "complete" }, known.Events);
 				Assert.Equal(new[] { "failed" }, unknown.Events);
+				known.Dispose();
 			}
 		}
 	}
