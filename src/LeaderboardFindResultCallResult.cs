@@ -60,8 +60,10 @@ namespace SteamWrapper
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			ej* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoi(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aoi(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 
@@ -71,8 +73,10 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			ej* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoi(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aoi(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 

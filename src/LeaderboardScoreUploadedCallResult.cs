@@ -58,8 +58,10 @@ namespace SteamWrapper
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			el* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aok(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aok(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 
@@ -69,8 +71,10 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			el* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aok(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aok(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 

@@ -60,8 +60,10 @@ namespace SteamWrapper
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			ek* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoj(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aoj(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 
@@ -71,8 +73,10 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			ek* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aoj(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aoj(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 

@@ -59,8 +59,10 @@ namespace SteamWrapper
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			em* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aol(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aol(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 
@@ -70,8 +72,10 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			em* ptr = mNativeCallback;
-			void* intPtr = ((ptr == null) ? null : ((void*)Module1.aol(ptr, 1u)));
+			if (mNativeCallback != null)
+			{
+				Module1.aol(mNativeCallback, 1u);
+			}
 			mNativeCallback = null;
 		}
 
