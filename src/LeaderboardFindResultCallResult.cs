@@ -10,7 +10,7 @@ namespace SteamWrapper
 	/// </summary>
 	internal class LeaderboardFindResultCallResult : IDisposable
 	{
-		private unsafe delegate void D_Func(LeaderboardFindResult_t* p0);
+		private unsafe delegate void D_Func(LeaderboardFindResult_t* iParam);
 
 		/// <summary>
 		/// Keeps pending searches reachable until they complete; set to null when the list becomes
@@ -49,8 +49,7 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void Func(LeaderboardFindResult_t* iParam)
 		{
-			LeaderboardFindResult obj = new LeaderboardFindResult(iParam);
-			mCallback(obj);
+			mCallback(new LeaderboardFindResult(iParam));
 			sInstances.Remove(this);
 			if (sInstances.Count == 0)
 			{

@@ -9,7 +9,7 @@ namespace SteamWrapper
 	/// </summary>
 	internal class LeaderboardScoreUploadedCallResult : IDisposable
 	{
-		private unsafe delegate void D_Func(LeaderboardScoreUploaded_t* p0);
+		private unsafe delegate void D_Func(LeaderboardScoreUploaded_t* iParam);
 
 		/// <summary>
 		/// Keeps pending uploads reachable until they complete; set to null when the last one is
@@ -47,8 +47,7 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void Func(LeaderboardScoreUploaded_t* iParam)
 		{
-			LeaderboardScoreUploaded obj = new LeaderboardScoreUploaded(iParam);
-			mCallback(obj);
+			mCallback(new LeaderboardScoreUploaded(iParam));
 			sInstances.Remove(this);
 			if (sInstances.Count == 0)
 			{

@@ -10,7 +10,7 @@ namespace SteamWrapper
 	/// </summary>
 	internal class LeaderboardScoresDownloadedCallResult : IDisposable
 	{
-		private unsafe delegate void D_Func(LeaderboardScoresDownloaded_t* p0);
+		private unsafe delegate void D_Func(LeaderboardScoresDownloaded_t* iParam);
 
 		/// <summary>
 		/// Keeps pending downloads reachable until their result comes back; set to null once none
@@ -49,8 +49,7 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void Func(LeaderboardScoresDownloaded_t* iParam)
 		{
-			LeaderboardScoresDownloaded obj = new LeaderboardScoresDownloaded(iParam);
-			mCallback(obj);
+			mCallback(new LeaderboardScoresDownloaded(iParam));
 			sInstances.Remove(this);
 			if (sInstances.Count == 0)
 			{

@@ -10,7 +10,7 @@ namespace SteamWrapper
 	/// </summary>
 	internal class NumberOfCurrentPlayersCallResult : IDisposable
 	{
-		private unsafe delegate void D_Func(NumberOfCurrentPlayers_t* p0);
+		private unsafe delegate void D_Func(NumberOfCurrentPlayers_t* iParam);
 
 		/// <summary>
 		/// Keeps pending count requests reachable until answered; set to null once the list
@@ -48,8 +48,7 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void Func(NumberOfCurrentPlayers_t* iParam)
 		{
-			NumberOfCurrentPlayers obj = new NumberOfCurrentPlayers(iParam);
-			mCallback(obj);
+			mCallback(new NumberOfCurrentPlayers(iParam));
 			sInstances.Remove(this);
 			if (sInstances.Count == 0)
 			{

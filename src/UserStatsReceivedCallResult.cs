@@ -10,7 +10,7 @@ namespace SteamWrapper
 	/// </summary>
 	internal class UserStatsReceivedCallResult : IDisposable
 	{
-		private unsafe delegate void D_Func(UserStatsReceived_t* p0);
+		private unsafe delegate void D_Func(UserStatsReceived_t* iParam);
 
 		/// <summary>
 		/// Holds pending requests so they stay reachable until their result arrives; set to null
@@ -49,8 +49,7 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void Func(UserStatsReceived_t* iParam)
 		{
-			UserStatsReceived obj = new UserStatsReceived(iParam);
-			mCallback(obj);
+			mCallback(new UserStatsReceived(iParam));
 			sInstances.Remove(this);
 			if (sInstances.Count == 0)
 			{
