@@ -32,8 +32,8 @@ namespace SteamWrapper
 				QueryPort = server->QueryPort,
 				ConnectionPort = server->ConnectionPort,
 				Ping = server->Ping,
-				ServerName = Marshal.PtrToStringAnsi(new IntPtr((void*)server->ServerName)),
-				Map = Marshal.PtrToStringAnsi(new IntPtr((void*)server->Map)),
+				ServerName = Marshal.PtrToStringAnsi(new IntPtr(server->ServerName)),
+				Map = Marshal.PtrToStringAnsi(new IntPtr(server->Map)),
 				Players = server->Players,
 				MaxPlayers = server->MaxPlayers
 			};

@@ -49,13 +49,13 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			Module1.delete((void*)mBase);
+			Module1.delete(mBase);
 			mBase = null;
 		}
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			Module1.delete((void*)mBase);
+			Module1.delete(mBase);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -39,13 +39,9 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void iRulesResponded(sbyte* pchRule, sbyte* pchValue)
 		{
-			string text = null;
-			string text2 = null;
-			IntPtr ptr = new IntPtr((void*)pchRule);
-			text = Marshal.PtrToStringAnsi(ptr);
-			IntPtr ptr2 = new IntPtr((void*)pchValue);
-			text2 = Marshal.PtrToStringAnsi(ptr2);
-			RulesResponded(text, text2);
+			string rule = Marshal.PtrToStringAnsi(new IntPtr(pchRule));
+			string value = Marshal.PtrToStringAnsi(new IntPtr(pchValue));
+			RulesResponded(rule, value);
 		}
 
 		private void iRulesFailedToRespond()
@@ -68,13 +64,13 @@ namespace SteamWrapper
 		/// </summary>
 		private unsafe void ReleaseOnDispose()
 		{
-			Module1.delete((void*)mBase);
+			Module1.delete(mBase);
 			mBase = null;
 		}
 
 		private unsafe void ReleaseOnFinalize()
 		{
-			Module1.delete((void*)mBase);
+			Module1.delete(mBase);
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
