@@ -58,7 +58,7 @@ namespace SteamWrapper
 			Module1.delete(mBase);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

@@ -79,7 +79,7 @@ namespace SteamWrapper
 			mNativeCallback = null;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
